@@ -2,6 +2,13 @@ using UnityEngine;
 
 namespace Game
 {
+	// The player's side comes first, so a team field left at its default is not the enemy.
+	public enum Teams
+	{
+		Rebels,
+		StarAlliance
+	}
+
 	[System.Serializable]
 	public class Team
 	{

@@ -2,6 +2,14 @@ namespace Game
 {
 	using UnityEngine;
 
+	public enum AIState
+	{
+		Idle,
+		MoveWithoutTarget,
+		MoveRandom,
+		MoveToTarget
+	}
+
 	/// <summary>
 	/// Simple plane AI that flies toward a target object or a random point near its spawn, swerves
 	/// away from obstacles ahead and fires when the target is straight in front.

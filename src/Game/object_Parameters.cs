@@ -2,6 +2,13 @@ using UnityEngine;
 
 namespace Game
 {
+	public enum ObjectTypes
+	{
+		Plane,
+		Static,
+		Bullet
+	}
+
 	public class object_Parameters : MonoBehaviour {
 		public Teams ObjectTeam;
 		public ObjectTypes ObjectType;
