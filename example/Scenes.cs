@@ -89,6 +89,8 @@ public static class Scenes
 		enemy.transform.FindChild("Model").gameObject.AddComponent<AudioSource>().clip = new AudioClip { name = "Shot", length = 0.2f };
 		npc_default npc = enemy.AddComponent<npc_default>();
 		npc.Agressive = true;
+		npc.MovingSpeed = 4f;
+		npc.RotationSpeed = 30f;
 		npc.Bullet = bullet;
 		npc.ShootPositions = Guns(enemy);
 		GameObject marker = Make("Marker", enemy.transform);

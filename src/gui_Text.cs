@@ -151,8 +151,7 @@ public class gui_Text : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Not called in the shown code, so it is reached by name only, for example through
-	/// SendMessage.
+	/// Sent by object_Parameters when an enemy plane dies.
 	/// </summary>
 	void GetMessageNew()
 	{

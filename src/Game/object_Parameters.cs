@@ -192,6 +192,11 @@ namespace Game
 				}
 				if (ObjectTeam == Teams.StarAlliance && ObjectType != ObjectTypes.Static)
 				{
+					// The HUD flashes its "enemy destroyed" message.
+					if (GameObject.Find("EnemyKilled") != null)
+					{
+						GameObject.Find("EnemyKilled").SendMessage("GetMessageNew");
+					}
 					if (GameObject.Find("MissionManager") != null)
 					{
 						Destroy(gameObject);
