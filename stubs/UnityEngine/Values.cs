@@ -121,7 +121,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Round(float f) => MathF.Round(f, MidpointRounding.ToEven);
+		// Adding 0 turns -0 into 0, which prints as "0" as it does in Unity.
+		public static float Round(float f) => MathF.Round(f, MidpointRounding.ToEven) + 0f;
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float MoveTowards(float current, float target, float maxDelta) =>
 			MathF.Abs(target - current) <= maxDelta ? target : current + MathF.Sign(target - current) * maxDelta;
