@@ -112,6 +112,7 @@ namespace Game
 				CurrentCinematicScene = CinematicScenes[0];
 				foreach(DialogueInfo di in CurrentCinematicScene.Dialogues)
 				{
+					SendMessage("GetDialogue", di);
 				}
 				_strokes.SetActive(true);
 				CinematicScenes.RemoveAt(0);

@@ -98,8 +98,8 @@ namespace Game
 		}
 
 		/// <summary>
-		/// Not called in the shown code, so it is reached by name only; lines queue up in arrival
-		/// order.
+		/// Sent by game_CinematicSystem for each line of a cinematic scene; lines queue up in
+		/// arrival order.
 		/// </summary>
 		void GetDialogue(DialogueInfo _dialogue)
 		{
