@@ -19,7 +19,7 @@ namespace UnityEngine
 		internal static HashSet<string> held = new HashSet<string>(), pressed = new HashSet<string>();
 		internal static bool leftButton;
 		internal static float mouseX, mouseY;
-		public static Vector3 mousePosition { get; internal set; }
+		public static Vector3 mousePosition { get; internal set; } = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 		public static bool GetKey(string name) => held.Contains(name);
 		public static bool GetKeyDown(string name) => pressed.Contains(name);
 		public static bool GetMouseButton(int button) => button == 0 && leftButton;
