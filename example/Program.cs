@@ -65,7 +65,7 @@ static string Path(Component shown) => (shown.transform.parent is null ? "" : sh
 
 static void PrintScreen()
 {
-	Console.WriteLine($"level {Application.loadedLevel} ({Scenes.Names[Application.loadedLevel]}), time scale {Time.timeScale}");
+	Console.WriteLine($"level {Application.loadedLevel} ({Scenes.Names[Application.loadedLevel]}), time scale {Time.timeScale}, quality level {(int)QualitySettings.currentLevel}");
 	foreach (GUIText text in Host.Active<GUIText>().Where(t => t.enabled && t.text != "" && t.color.a > 0))
 		Console.WriteLine($"  {Path(text)}: {text.text.Replace("\n", " / ")} (alpha {text.color.a:0.##})");
 	foreach (Text text in Host.Active<Text>().Where(t => t.enabled && t.text != ""))
