@@ -42,8 +42,9 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name)
 		{
-			if (Array.IndexOf(Host.SceneNames, name) < 0) Debug.Log("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-			else LoadLevel(Array.IndexOf(Host.SceneNames, name));
+			int index = Array.IndexOf(Host.SceneNames, name);
+			if (index < 0) Debug.Log("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+			else LoadLevel(index);
 		}
 
 		public static void Quit() => Host.QuitRequested = true;
