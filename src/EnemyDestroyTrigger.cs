@@ -13,8 +13,10 @@ public class EnemyDestroyTrigger : MonoBehaviour {
 	}
 	
 	void OnDestroy (){
-		// Each destroyed enemy lowers the mission count; this needs a MissionManager object in the
+		// Each destroyed enemy lowers the mission count, while a MissionManager is still in the
 		// scene.
-		GameObject.Find("MissionManager").GetComponent<MissionDestroyEnemies>().enemiesCount--;
+		GameObject manager = GameObject.Find("MissionManager");
+		if (manager != null)
+			manager.GetComponent<MissionDestroyEnemies>().enemiesCount--;
 	}
 }

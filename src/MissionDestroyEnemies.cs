@@ -47,7 +47,7 @@ public class MissionDestroyEnemies : MonoBehaviour
         // Only logged-in players get achievements.
         if (!Idnet.User.LoggedIn()) return;
 
-        Idnet.AchievementUnlocker achievement = new Idnet.AchievementUnlocker("Dangerous", "YOUR_ACHIEVEMENT_KEY"); 
+        Idnet.AchievementUnlocker achievement = new Idnet.AchievementUnlocker("Dangerous", "84a33b07fef47502b97b"); 
         Idnet.I.UnlockAchievement(achievement, null);
                 
     }

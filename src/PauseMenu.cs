@@ -60,12 +60,10 @@ public class PauseMenu : MonoBehaviour {
 	
 	void OnGUI()
 	{
+		GUI.skin = Skin;
+		
 		GUI.skin.box.font = pauseMenuFont;
 		GUI.skin.button.font = pauseMenuFont;
-		
-		// The fonts above go to the skin in use before it is replaced, so they only affect a skin
-		// already active.
-		GUI.skin = Skin;
 		
 		if(pauseEnabled)
 		{

@@ -36,7 +36,7 @@ public class gui_EnemyMarker : MonoBehaviour
 			_pointToMarker = new Vector2(_pointToMarker.x, -(_player.position.y - _enemy.position.y)*6f);
 			
 			// Clamped so the 64-pixel marker stays on screen.
-			_gt.pixelInset = new Rect(Mathf.Clamp(_pointToMarker.x, 0, Screen.width), Mathf.Clamp(_pointToMarker.y, 0, Screen.height), 64, 64);
+			_gt.pixelInset = new Rect(Mathf.Clamp(_pointToMarker.x, 0, Screen.width - 64), Mathf.Clamp(_pointToMarker.y, 0, Screen.height - 64), 64, 64);
 		}
 	}
 }

@@ -36,5 +36,12 @@ public class BuildTests
 		GUITexture radar = Play.Get<GUITexture>("Radar");
 		Assert.Equal(new Rect(1024 - 128 - 10, 768 - 128 - 50, 128, 128), radar.pixelInset);
 		Assert.Equal(1f, radar.transform.position.z);
+
+		gui_Improved third = new GameObject("Third").AddComponent<gui_Improved>();
+		third.gameObject.AddComponent<GUITexture>();
+		third.TextureWidth = third.TextureHeight = "Screen.height / 5";
+		third.ObjectCoordinates = new GUICoordinates { x = "Screen.width / 3", y = "0", z = "1" };
+		Host.Run(1);
+		Assert.Equal(new Rect(341, 0, 153, 153), third.GetComponent<GUITexture>().pixelInset);
 	}
 }

@@ -60,5 +60,9 @@ public class CinematicTests
 		Assert.True(GameObject.Find("GUI_Dialogue") != null);
 		Host.Run(20);
 		Assert.Null(GameObject.Find("GUI_Dialogue"));
+
+		voice.SendMessage("GetDialogue", new DialogueInfo { TellerName = "Wingman", TellerWords = "Two bandits on my tail, coming round now ", TellerVoice = new AudioClip { length = 1f } });
+		Host.Run(1);
+		Assert.Equal("Two bandits on my tail, coming round now", Play.Get<GUIText>("Dialogue_Text").text);
 	}
 }

@@ -161,6 +161,9 @@ public class FlightTests
 		Rect inset = marker.GetComponent<GUITexture>().pixelInset;
 		Assert.Equal(512f, inset.x, 0);
 		Assert.Equal(60f, inset.y, 1);
+		enemy.transform.position += new Vector3(0, 200, 0);
+		Host.Run(1);
+		Assert.Equal(768f - 64f, marker.GetComponent<GUITexture>().pixelInset.y);
 		Object.Destroy(enemy);
 		Host.Run(2);
 		Assert.True(marker == null);

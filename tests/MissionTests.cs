@@ -57,7 +57,8 @@ public class MissionTests
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(Screen.lockCursor);
 		Assert.True(GameObject.Find("MissionComplete") != null);
-		Assert.Equal(new[] { "Dangerous" }, Idnet.I.Achievements);
+		Assert.Equal("Dangerous", Assert.Single(Idnet.I.Achievements).Name);
+		Assert.Equal("84a33b07fef47502b97b", Idnet.I.Achievements[0].Key);
 	}
 
 	[Fact]
@@ -88,7 +89,7 @@ public class MissionTests
 		manager.UnlockAchievement1Mission();
 		manager.UnlockAchievement2Mission();
 		manager.UnlockAchievement3Mission();
-		Assert.Equal(new[] { "Survivor", "Good Pilot", "A New Hope" }, Idnet.I.Achievements);
+		Assert.Equal(new[] { "Survivor", "Good Pilot", "A New Hope" }, Idnet.I.Achievements.Select(a => a.Name));
 		manager.LoadLevel(2);
 		Host.Run(1);
 		Assert.Equal(2, Application.loadedLevel);
@@ -105,7 +106,7 @@ public class MissionTests
 		Host.Run(1);
 		Assert.Equal("1 enemies killed\nScore: 50", text.text);
 		for (int kills = 1; kills < 100; kills++) counter.enemyDestroyed();
-		Assert.Equal(new[] { "Dangerous", "Brutal", "Ace Pilot", "Ace Of Aces", "Give 'em Hell", "Destroyer", "Five Stars", "Aerial Raider", "Scythe of Death", "God Of War", "Insane" }, Idnet.I.Achievements);
+		Assert.Equal(new[] { "Dangerous", "Brutal", "Ace Pilot", "Ace Of Aces", "Give 'em Hell", "Destroyer", "Five Stars", "Aerial Raider", "Scythe of Death", "God Of War", "Insane" }, Idnet.I.Achievements.Select(a => a.Name));
 		KillPlayer();
 		Assert.Equal("You killed 100 enemies.\nYour score: 5000\nYour rank: Veteran.", GameObject.Find("TextOther").GetComponent<GUIText>().text);
 

@@ -81,6 +81,7 @@ namespace Game
 				if (_text[f] == ' ')
 				{
 					_text = _text.Remove(f, 1);
+					if (f == _text.Length) break;
 				}
 				if (_text[f - 1] != ' ' && _text[f - 1] != '!' && _text[f - 1] != '.' && _text[f - 1] != '?' && _text[f - 1] != ',' &&
 				    _text[f] != ' ' && _text[f] != '!' && _text[f] != '.' && _text[f] != '?' && _text[f] != ',')

@@ -55,8 +55,8 @@ namespace Game
 			
 			NCalc.Expression exp = new NCalc.Expression(_expression);
 			
-			// The result must print as an integer; a decimal result makes int.Parse throw.
-			return int.Parse(exp.Evaluate().ToString());
+			// A fractional result is cut to whole pixels.
+			return (int)System.Convert.ToDouble(exp.Evaluate());
 		}
 	}
 }

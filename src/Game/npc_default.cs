@@ -110,7 +110,7 @@ namespace Game
 			if(Agressive){
 				Collider[] findedTargets = Physics.OverlapSphere(_t.position, 3000);
 				foreach(Collider ct in findedTargets){
-					if(ct.gameObject != gameObject && ct.gameObject.tag != "StaticObject" && !_gameParams.HaveInFriends(ct.gameObject, gameObject)){
+					if(ct.gameObject != gameObject && ct.gameObject.tag != "StaticObject" && !_gameParams.HaveInFriends(gameObject, ct.gameObject)){
 						Target = ct.gameObject;
 						break;
 					}
@@ -194,12 +194,13 @@ namespace Game
 		}
 		
 		/// <summary>
-		/// Any physical collision is lethal to both this plane and whatever it hits; the other
-		/// object needs object_Parameters.
+		/// Any physical collision is lethal to both this plane and whatever it hits, if the other
+		/// object has object_Parameters.
 		/// </summary>
 		void OnCollisionEnter(Collision _other){
 			gameObject.GetComponent<Game.object_Parameters>().TakeDamage(9999.0f);
-			_other.gameObject.GetComponent<Game.object_Parameters>().TakeDamage(9999.0f);
+			if (_other.gameObject.GetComponent<Game.object_Parameters>() != null)
+				_other.gameObject.GetComponent<Game.object_Parameters>().TakeDamage(9999.0f);
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the ID.net sign-in, achievements and leaderboard service. Sign-in is a setting: the
 // environment variable IDNET_USER names the player of this machine; unset, the player stays a guest.
-// Unlocked achievements and posted scores are kept in memory, and the overlay is printed.
+// Unlocked achievements (one per key) and posted scores are kept in memory, and the overlay is printed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +27,7 @@ namespace Idnet
 
 	public static class I
 	{
-		public static readonly List<string> Achievements = new List<string>();
+		public static readonly List<AchievementUnlocker> Achievements = new List<AchievementUnlocker>();
 		public static readonly List<(string player, int score)> Scores = new List<(string, int)>();
 		static bool showingGui;
 
@@ -51,7 +51,7 @@ namespace Idnet
 
 		public static void UnlockAchievement(AchievementUnlocker achievement, Action<Exception> callback = null)
 		{
-			if (!Achievements.Contains(achievement.Name)) Achievements.Add(achievement.Name);
+			if (!Achievements.Exists(a => a.Key == achievement.Key)) Achievements.Add(achievement);
 			callback?.Invoke(null);
 		}
 
@@ -62,7 +62,7 @@ namespace Idnet
 			callback?.Invoke(Scores.Count(s => s.score > score) + 1, null);
 		}
 
-		public static void ListAchievements() => Show("Achievements", Achievements);
+		public static void ListAchievements() => Show("Achievements", Achievements.Select(a => a.Name));
 
 		public static void Leaderboard() => Show("Leaderboard", Scores.OrderByDescending(s => s.score).Select(s => s.player + " " + s.score));
 
