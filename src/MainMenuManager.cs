@@ -93,8 +93,8 @@ public class MainMenuManager : MonoBehaviour
         Application.Quit();
     }
 	
-	public void LoadLevel (string mainMenuSceneName)
+	public void LoadLevel (string sceneName)
 	{
-		Application.LoadLevel(mainMenuSceneName);
+		Application.LoadLevel(sceneName);
 	}
 }

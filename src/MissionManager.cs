@@ -45,12 +45,9 @@ public class MissionManager : MonoBehaviour {
 		
 		Idnet.I.UnlockAchievement(achievementUnlocker, null);
 	}
-	/// <summary>
-	/// Despite its name, the argument is a build index, not a scene name.
-	/// </summary>
-	public void LoadLevel (int mainMenuSceneName)
+	public void LoadLevel (int sceneIndex)
 	{
-		Application.LoadLevel(mainMenuSceneName);
+		Application.LoadLevel(sceneIndex);
 	}
 
 }
