@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class MainMenuManager : MonoBehaviour 
 {
-    public UnityEngine.GameObject[] MenuLayers;
+    public GameObject[] MenuLayers;
     public int MenuLayerCurent;
     public GameObject name;
 
@@ -81,7 +81,7 @@ public class MainMenuManager : MonoBehaviour
     {
         foreach (GameObject _LayerChild in MenuLayers)
         {
-            _LayerChild.gameObject.SetActive(false);
+            _LayerChild.SetActive(false);
         }
 		
 		MenuLayerCurent = Layer;

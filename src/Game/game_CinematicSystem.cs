@@ -18,7 +18,7 @@ namespace Game
 			_camera = GetComponent<Camera>();
 			_cameraTransform = transform;
 			_player = _cameraTransform.parent;
-			_strokes = GameObject.Find("GUI_Strokes").gameObject;
+			_strokes = GameObject.Find("GUI_Strokes");
 			_strokes.SetActive(false);
 			// The scene assigned in the inspector is switched off, so play starts with the first
 			// scene in CinematicScenes.

@@ -24,7 +24,7 @@ namespace Game
 
 		void Awake () {
 			_dialogues = new List<DialogueInfo>();
-			_dialogueBox = GameObject.Find("GUI_Dialogue").gameObject;
+			_dialogueBox = GameObject.Find("GUI_Dialogue");
 			_dialogueAvatar = GameObject.Find("Dialogue_Avatar").GetComponent<GUITexture>();
 			_dialogueName = GameObject.Find("Dialogue_Name").GetComponent<GUIText>();
 			_dialogueText = GameObject.Find("Dialogue_Text").GetComponent<GUIText>();

@@ -25,7 +25,7 @@ namespace Game
 
 		void Start()
 		{
-			GamePlayer = GameObject.Find("Player").gameObject;
+			GamePlayer = GameObject.Find("Player");
 		}
 
 		public bool HaveInFriends(GameObject Requester, GameObject Target)

@@ -59,7 +59,7 @@ namespace Game
 			// without null checks.
 			_model = _t.FindChild("Model");
 			
-			_vent = _model.transform.FindChild("Vent");
+			_vent = _model.FindChild("Vent");
 		}
 		
 		void FixedUpdate () {
