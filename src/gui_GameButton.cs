@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class gui_GameButton : MonoBehaviour {
 	
@@ -36,7 +35,7 @@ public class gui_GameButton : MonoBehaviour {
         }
 
         int score = GameObject.Find("SurvivalManager").GetComponent<SurvivalCounter>().score;
-        Idnet.I.PostHighscore(score, (Action<long, Exception>)null);
+        Idnet.I.PostHighscore(score, null);
     }
 
 	void OnMouseDown(){

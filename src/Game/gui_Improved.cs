@@ -30,14 +30,10 @@ namespace Game
 		}
 		
 		Vector3 GUICoordinatesToVector3(GUICoordinates _cords){
-			Vector3 cords = new Vector3();
-			
-			cords = new Vector3(
+			return new Vector3(
 				ParseExpression(_cords.x, true),
 				ParseExpression(_cords.y, true),
 				ParseExpression(_cords.z, true));
-			
-			return cords;
 		}
 		
 		int ParseExpression(string _expression, bool _replaceTexSize){

@@ -24,12 +24,6 @@ namespace Game
 
 		// Use this for initialization
 		void Start () {
-			if (ObjectType == ObjectTypes.Bullet)
-			{
-				Transform _effect = transform.FindChild("Effect");
-			}
-
-
 			if (gameObject.name == "Player") 
 			{
 				survivalManager = GameObject.Find("SurvivalManager");
