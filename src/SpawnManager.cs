@@ -18,14 +18,14 @@ public class SpawnManager : MonoBehaviour {
             
         public float spawnTime;
         float counter = 0;
-        GameObject[] en;
+        GameObject[] enemies;
 
     void Update () {
         
         // Live enemies are recounted by tag every frame, so destroyed ones free a slot at once;
         // spawned prefabs must carry the "Enemy" tag or the limit never applies.
-        en = GameObject.FindGameObjectsWithTag("Enemy");
-        if (en.Length < maxEnemies && counter <= 0)
+        enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        if (enemies.Length < maxEnemies && counter <= 0)
         {
             // Random.Range with ints excludes the upper bound, so this yields 1 to 6, one per
             // spawn point; adding a point means raising the 7.
